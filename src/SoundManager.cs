@@ -273,7 +273,7 @@ public class SoundManager : MonoBehaviour {
 	
 	
 	public void PlayCollisionSound(){
-		if(Time.time - timeCheck > 0.15f){
+		if(isSoundOn && Time.time - timeCheck > 0.15f){
 			
 			
 			gameObject.GetComponent<AudioSource>().PlayOneShot(effect);

@@ -179,6 +179,9 @@ public class GameTests {
 			brick.SendMessage("OnCollisionEnter", new Collision());
 		});
 		Assert.Equal(2, heard.Split("Sound: brickFallingEffect").Length - 1);
+		SoundManager.Instance.setSoundPlay(false);
+		Scenes.Steps(10);
+		Assert.DoesNotContain("Sound:", output(() => brick.SendMessage("OnCollisionEnter", new Collision())));
 	}
 	
 	[Fact]
