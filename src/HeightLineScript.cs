@@ -3,11 +3,11 @@ using UnityEngine;
 public class HeightLineScript : MonoBehaviour {
 	
 	void OnEnable(){
-		Delegate.onDetonatorPressed += onDenonatorPressed;
+		Delegate.onDetonatorPressed += onDetonatorPressed;
 	}
 	
 	void OnDisable(){
-		Delegate.onDetonatorPressed -= onDenonatorPressed;
+		Delegate.onDetonatorPressed -= onDetonatorPressed;
 	}
 
 	// Update is called once per frame
@@ -16,7 +16,7 @@ public class HeightLineScript : MonoBehaviour {
 	}
 	
 	
-	void onDenonatorPressed(){
+	void onDetonatorPressed(){
 		rigidbody.isKinematic = false;
 		rigidbody.AddForce (Vector3.down*50);
 		

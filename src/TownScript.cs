@@ -113,7 +113,7 @@ public class TownScript : MonoBehaviour {
 			if(Input.GetMouseButtonUp(0)){
 				UIController.Instance.CurrentTown = TownName;
 				SoundManager.Instance.PlayButtonEffect(null);
-				UIController.Instance.LaodContractScene();
+				UIController.Instance.LoadContractScene();
 			}
 			
 		}

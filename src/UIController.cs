@@ -27,7 +27,7 @@ public class UIController : MonoBehaviour {
 		Application.LoadLevel("MainMenu");
 	}
 	
-	public void LaodContractScene(){
+	public void LoadContractScene(){
 		Application.LoadLevel("Contracts");
 	}
 }
