@@ -66,8 +66,6 @@ public class MaterialScript : MonoBehaviour {
 	void Update () {
 		
 		if(isBlown){
-			Vector3 parentColliderPos = transform.position;
-			parentColliderPos.z = 0;
 			transform.eulerAngles = new Vector3(0 , 0 , transform.eulerAngles.z );
 		}
 		

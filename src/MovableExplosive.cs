@@ -85,9 +85,7 @@ public class MovableExplosive : MonoBehaviour {
 						
 						float length = Mathf.Sqrt(dx*dx+dy*dy);
 						
-						int sign = 1;
-						
-						transform.localPosition = new Vector3(length*sign*transform.localScale.x,0,transform.position.z);
+						transform.localPosition = new Vector3(length*transform.localScale.x,0,transform.position.z);
 						
 						
 	

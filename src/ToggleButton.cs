@@ -123,7 +123,7 @@ public class ToggleButton : MonoBehaviour {
 		
 		if (Target != null && methodName.Length > 0) 
 		{
-			Target.SendMessage(methodName, (object)State, SendMessageOptions.DontRequireReceiver);
+			Target.SendMessage(methodName, State, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 	
