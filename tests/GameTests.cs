@@ -4,8 +4,8 @@ using Material = MaterialScript.MATERIAL_TYPE;
 using Explosive = ExplosiveScript.EXPLOSIVES_TYPE;
 
 /// <summary>
-/// One short test a job, through the example's scenes, driven with Engine.Step and clicks as the program is;
-/// then the rules that the jobs rest on. The engine's state is static: each test starts from a new main menu.
+/// A short test of each thing the game does, through the example's scenes, driven with Engine.Step and clicks as the program is;
+/// then the rules that they rest on. The engine's state is static: each test starts from a new main menu.
 /// </summary>
 public class GameTests {
 	
